@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ThemeSound : MonoBehaviour
+{
+
+	void Start ()
+	{
+		// Starts this object's AudioSource when the scene begins.
+		audio.Play ();
+	}
+}
