@@ -15,16 +15,16 @@ public class Pause : MonoBehaviour {
                     // Time scale zero freezes gameplay, but Update still runs, so the play button
                     // can resume.
                     Time.timeScale = 0;
-                    pause.pixelInset = new Rect(pause.pixelInset.x, 10, 102.8f, 105.4f);
+                    play.pixelInset = new Rect(pause.pixelInset.x, 10, 102.8f, 105.4f);
                     // The active button sits at y 10. The other moves to y -126, and with its
                     // 105.4 height it ends at -20.6, fully below the screen edge.
-                    play.pixelInset = new Rect(pause.pixelInset.x, -126, 102.8f, 105.4f); 
+                    pause.pixelInset = new Rect(pause.pixelInset.x, -126, 102.8f, 105.4f); 
                 }
                 else if (play.HitTest(Input.mousePosition))
                 {
                     Time.timeScale = 1;
-                    play.pixelInset = new Rect(pause.pixelInset.x, 10f, 102.8f, 105.4f);
-                    pause.pixelInset = new Rect(pause.pixelInset.x, -126, 102.8f, 105.4f);
+                    pause.pixelInset = new Rect(pause.pixelInset.x, 10f, 102.8f, 105.4f);
+                    play.pixelInset = new Rect(pause.pixelInset.x, -126, 102.8f, 105.4f);
                 }
                    
             }

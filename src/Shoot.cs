@@ -100,6 +100,7 @@ public class Shoot : MonoBehaviour {
         if (gun1.activeInHierarchy && !gun1.animation.IsPlaying(string.Empty + gun1Anims[2]))
         {
             gun1.audio.Play();
+            Gun1DecrementBullet();
             gun1.animation.CrossFade(string.Empty + gun1Anims[0], 0.1f);
             GameObject clone = Instantiate(bullet, bulletPos1.position, gun1.transform.rotation) as GameObject;
             clone.rigidbody.AddForce(clone.transform.forward * 100);
@@ -109,6 +110,7 @@ public class Shoot : MonoBehaviour {
             
             
             gun2.audio.Play();
+            Gun2DecrementBullet();
             Zoom sniper = GameObject.Find("Zoom").GetComponent<Zoom>();
 
             // Firing while zoomed returns the camera to its default view.

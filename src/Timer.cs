@@ -80,7 +80,7 @@ public class Timer : MonoBehaviour
 		
 		// Once t is negative the remainder is negative too, so the dialog is shown on every GUI
 		// call.
-		if (seconds > 0) {
+		if (seconds > 0 || t > 0) {
 			timeLeft = string.Format ("{0:00}:{1:00}:{2:00}", minutes, seconds, fraction);		
 		}
 		else if (seconds <= 0)
