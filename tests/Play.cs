@@ -34,6 +34,7 @@ static class Play
     /// <summary>Switches to gun2 and shoots the seven animals of a plain level in turn, one a second.</summary>
     public static void HuntAll()
     {
+        Engine.Wait(1);
         Switch();
         Scenes.Turn(-60);
         for (int j = 0; j < 7; j++)
