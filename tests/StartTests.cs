@@ -39,7 +39,7 @@ public class StartTests
     }
 
     [Fact]
-    public void SettingsFlipAndSaveAtOnceAndTheMenusNextStartReadsThemBack()
+    public void SettingsFlipAndSaveAtOnceAndCloseReturnsToTheButtons()
     {
         Play.Start(1);
         Engine.Tap(1650, 70);
@@ -53,24 +53,24 @@ public class StartTests
         Engine.Tap(960, 280);
         Engine.Frame();
         Assert.Contains("button play (150, 14, 300, 122)", Engine.Draws);
-
-        AudioListener.volume = 1;
-        Application.LoadLevel(1);
-        Engine.Frame();
-        Engine.Tap(1650, 70);
-        Assert.Equal(0, AudioListener.volume);
-        Assert.Equal(2, Engine.Draws.Count(d => d.StartsWith("button off")));
     }
 
-    [Fact]
-    public void MenuCountsNoStoredSettingAsOn()
+    [Theory]
+    [InlineData(null, 1, "on")]
+    [InlineData("OFF", 0, "off")]
+    public void TheMenusStartReadsTheSettingsBackAndCountsNoValueAsOn(string stored, float volume, string style)
     {
-        AudioListener.volume = 0;
         Scenes.Start(1);
+        AudioListener.volume = 1 - volume;
+        if (stored != null)
+        {
+            PlayerPrefs.SetString("MusicStatus", stored);
+            PlayerPrefs.SetString("SoundStatus", stored);
+        }
         Engine.Frame();
         Engine.Tap(1650, 70);
-        Assert.Equal(1, AudioListener.volume);
-        Assert.Equal(2, Engine.Draws.Count(d => d.StartsWith("button on")));
+        Assert.Equal(volume, AudioListener.volume);
+        Assert.Equal(2, Engine.Draws.Count(d => d.StartsWith("button " + style)));
     }
 
     [Fact]

@@ -81,7 +81,7 @@ namespace UnityEngine
         public void Play() => Engine.Log.Add($"sound: {gameObject.name} at volume {AudioListener.volume}");
     }
 
-    public enum AndroidActivityIndicatorStyle { DontShow, Large, InversedLarge, Small, InversedSmall }
+    public enum AndroidActivityIndicatorStyle { DontShow, Large }
 
     public static class Handheld
     {

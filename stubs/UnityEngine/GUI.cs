@@ -18,7 +18,7 @@ namespace UnityEngine
         }
     }
 
-    public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+    public enum ScaleMode { StretchToFill }
 
     public class GUIStyle
     {
