@@ -29,7 +29,11 @@ static class Play
     public static bool Shown(string name) => GameObject.Find(name) != null;
     public static string Text(string name) => GameObject.Find(name).guiText.text;
     public static GameObject Level(int index) => Engine.Objects.First(o => o.name == "Level" + (index + 1));
-    public static GameObject[] Animals(int index) => Engine.Objects.Where(o => o.transform.parent == Level(index).transform).ToArray();
+    public static GameObject[] Animals(int index)
+    {
+        var level = Level(index).transform;
+        return Enumerable.Range(0, level.childCount).Select(i => level.GetChild(i).gameObject).ToArray();
+    }
 
     /// <summary>Switches to gun2 and shoots the seven animals of a plain level in turn, one a second.</summary>
     public static void HuntAll()

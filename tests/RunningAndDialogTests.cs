@@ -110,6 +110,7 @@ public class RunningAndDialogTests
     [Fact]
     public void PauseFreezesTimerAnimalsAndBulletsAndPlayResumes()
     {
+        string Positions() => string.Join(" ", Play.Animals(3).Select(a => a.transform.position));
         Play.Start(3, level: 3);
         Engine.Wait(1);
         Play.Shoot();
@@ -118,15 +119,15 @@ public class RunningAndDialogTests
         Assert.DoesNotContain(Scenes.Screen(), l => l.StartsWith("GUITexture PauseButton"));
         string timer = Play.Timer;
         var bullet = GameObject.Find("bullet(Clone)").transform.position.ToString();
-        var animals = string.Join(" ", Play.Animals(3).Select(a => a.transform.position));
+        var animals = Positions();
         Engine.Wait(1);
         Assert.Equal(timer, Play.Timer);
         Assert.Equal(bullet, GameObject.Find("bullet(Clone)").transform.position.ToString());
-        Assert.Equal(animals, string.Join(" ", Play.Animals(3).Select(a => a.transform.position)));
+        Assert.Equal(animals, Positions());
         Play.PauseOrPlay();
         Assert.Contains("GUITexture PauseButton (30, 10, 103, 105)", Scenes.Screen());
         Engine.Wait(0.1f);
         Assert.NotEqual(timer, Play.Timer);
-        Assert.NotEqual(animals, string.Join(" ", Play.Animals(3).Select(a => a.transform.position)));
+        Assert.NotEqual(animals, Positions());
     }
 }
