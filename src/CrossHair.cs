@@ -9,7 +9,7 @@ public class CrossHair : MonoBehaviour {
     /// <summary>
     /// Three percent of screen width, e.g. 32.4 pixels on a 1080-wide screen.
     /// </summary>
-    private float crossHairSize = Screen.width * 0.03f;
+    private float crossHairSize;
 
     private Texture crosshairTexture;
     public Texture blackCrosshair;
@@ -18,6 +18,7 @@ public class CrossHair : MonoBehaviour {
     void Awake()
     {
         crosshairTexture = blackCrosshair; //defult to black cross hair.
+        crossHairSize = Screen.width * 0.03f;
     }
 
     void OnGUI()

@@ -24,8 +24,8 @@ public class GunRaycast : MonoBehaviour {
 
         Debug.DrawRay(transform.position, shootDirection * rayLength, Color.green);
        
-            // Turns red only over the four animal tags within 3000 units. When the ray hits
-            // nothing, the previous colour stays.
+            // Turns red only over the four animal tags within 3000 units, and black over anything
+            // else or nothing.
             if (Physics.Raycast(transform.position, shootDirection, out hit, rayLength))
             {
                 if (hit.collider.gameObject.tag == "stag" || hit.collider.gameObject.tag == "agent" || hit.collider.gameObject.tag == "rabbit" || hit.collider.gameObject.tag == "rabbitagent")
@@ -35,6 +35,8 @@ public class GunRaycast : MonoBehaviour {
                 else
                     crossHair.BlackCrossHair();
             }
+            else
+                crossHair.BlackCrossHair();
             
     }
 }

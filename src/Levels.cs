@@ -7,7 +7,8 @@ public class Levels : MonoBehaviour
     void Start()
     {
         int startLevel = PlayerPrefs.GetInt("StartLevelId");
-        // StartLevelId is used directly as an index and is 0 when never set.
-        levels[startLevel].SetActive(true);
+        // StartLevelId is 0 when never set. "Next level" after the last level stores one past it,
+        // which replays the last level.
+        levels[Mathf.Min(startLevel, levels.Length - 1)].SetActive(true);
     }
 }

@@ -9,13 +9,13 @@ public class SelectBg : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
         
-        ringId = PlayerPrefs.GetInt("ring");
+        ringId = Mathf.Min(PlayerPrefs.GetInt("ring"), ring.Length - 1);
         for (int i = 0; i < ring.Length; i++)
         {
             ring[i].SetActive(false);
         }
-        // Rings 0 up to the stored "ring" value are shown. The loop indexes ring directly, so the
-        // value must stay below ring.Length.
+        // Rings 0 up to the stored "ring" value are shown, all of them once it passes the last
+        // ring.
         for (int i = ringId; i >= 0; i--)
         {
             ring[i].SetActive(true);

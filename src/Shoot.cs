@@ -95,9 +95,9 @@ public class Shoot : MonoBehaviour {
     void GunFireHandle()
     {
 
-        // Gun1 fires only while clip 2 is not playing. The bullet gets a force of 100 along its
-        // own forward.
-        if (gun1.activeInHierarchy && !gun1.animation.IsPlaying(string.Empty + gun1Anims[2]))
+        // Gun1 fires only while clip 2 is not playing, and a gun only while its ammo is above 0.
+        // The bullet gets a force of 100 along its own forward.
+        if (gun1.activeInHierarchy && !gun1.animation.IsPlaying(string.Empty + gun1Anims[2]) && int.Parse(GameObject.Find("Gun1Ammo").guiText.text) > 0)
         {
             gun1.audio.Play();
             Gun1DecrementBullet();
@@ -105,7 +105,7 @@ public class Shoot : MonoBehaviour {
             GameObject clone = Instantiate(bullet, bulletPos1.position, gun1.transform.rotation) as GameObject;
             clone.rigidbody.AddForce(clone.transform.forward * 100);
         }
-        else if (gun2.activeInHierarchy)
+        else if (gun2.activeInHierarchy && int.Parse(GameObject.Find("Gun2Ammo").guiText.text) > 0)
         {
             
             

@@ -135,6 +135,7 @@ public class Stag : MonoBehaviour {
         GameObject BloodEffect = transform.FindChild("Blood2").gameObject;
         BloodEffect.SetActive(true);
         deadCount++;
+        CancelInvoke("IdleAnim");
         gameObject.GetComponent<CharacterController>().enabled = false;
         animation.CrossFade(string.Empty + animationList[0], 0.1f);
         Destroy(gameObject, 5.0f);

@@ -40,7 +40,7 @@ public class GameSceneTests
         Scenes.Turn(60);
         Assert.Contains("texture crosshair red (931, 511, 58, 58)", Engine.Draws);
         Scenes.Turn(180);
-        Assert.Contains("texture crosshair red (931, 511, 58, 58)", Engine.Draws);
+        Assert.Contains("texture crosshair black (931, 511, 58, 58)", Engine.Draws);
     }
 
     [Fact]
@@ -90,13 +90,15 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void AmmoStaysAtZero()
+    public void AnEmptyGunStaysAtZeroAndDoesNotFire()
     {
         Play.Start(3);
         GameObject.Find("Gun1Ammo").guiText.text = "0";
         Engine.Wait(1);
         Play.Shoot();
         Assert.Equal("0", Play.Text("Gun1Ammo"));
+        Assert.DoesNotContain("sound: Gun1 at volume 1", Engine.Log);
+        Assert.False(Play.Shown("bullet(Clone)"));
     }
 
     [Fact]

@@ -93,6 +93,16 @@ public class RunningAndDialogTests
     }
 
     [Fact]
+    public void NextLevelAfterTheLastLevelPlaysItAgain()
+    {
+        Play.Start(3, level: 9, ring: 9);
+        Engine.Objects.First(o => o.name == "LevelCompleteDialog").GetComponent<LevelCompleteDialog>().MakeDialogVisibleInvisble(true);
+        Play.DialogRight();
+        Engine.Frame();
+        Assert.True(Play.Level(9).activeSelf);
+    }
+
+    [Fact]
     public void RestartInTheLevelCompleteDialogPlaysTheSameLevelAgain()
     {
         Play.Start(3, level: 2, ring: 2);

@@ -90,5 +90,8 @@ public class StartTests
         Assert.Contains("texture loading (0, 0, 1920, 1080)", Engine.Draws);
         Assert.Contains("activity indicator started (Large)", Engine.Log);
         Assert.Equal("Game", Application.loadedLevelName);
+
+        Play.Start(2, ring: 10);
+        Assert.Equal(10, Scenes.Screen().Count(l => l.StartsWith("ring")));
     }
 }

@@ -198,6 +198,7 @@ namespace UnityEngine
         }
 
         internal static void Later(MonoBehaviour owner, string method, float delay) => invokes.Add((owner, method, time + delay));
+        internal static void Cancel(MonoBehaviour owner, string method) => invokes.RemoveAll(c => c.owner == owner && c.method == method);
 
         internal static void Resume(MonoBehaviour owner, IEnumerator routine)
         {

@@ -89,6 +89,11 @@ namespace UnityEngine
         public static Color green => new Color { g = 1, a = 1 };
     }
 
+    public static class Mathf
+    {
+        public static int Min(int a, int b) => Math.Min(a, b);
+    }
+
     public static class Random
     {
         static readonly System.Random random = new System.Random();

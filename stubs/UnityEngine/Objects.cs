@@ -75,6 +75,9 @@ namespace UnityEngine
         /// <summary>Calls the named method of this behaviour after time game seconds.</summary>
         public void Invoke(string methodName, float time) => Engine.Later(this, methodName, time);
 
+        /// <summary>Drops this behaviour's pending calls of the named method.</summary>
+        public void CancelInvoke(string methodName) => Engine.Cancel(this, methodName);
+
         /// <summary>Runs the routine at once up to its first yield; the frames resume it.</summary>
         public void StartCoroutine(IEnumerator routine) => Engine.Resume(this, routine);
     }
