@@ -33,7 +33,7 @@ public class Shoot : MonoBehaviour {
         // in GunFireHandle depend on that order.
         foreach(AnimationState state in animation)
         {
-            gun1Anims.Add(state.name).ToString();
+            gun1Anims.Add(state.name);
         }
     }
 
@@ -42,7 +42,7 @@ public class Shoot : MonoBehaviour {
         GameObject ammoText =  GameObject.Find("Gun1Ammo");
          // The ammo count lives only in the on-screen text, which must hold a plain integer or
          // int.Parse throws.
-         int ammoCount = int.Parse(ammoText.guiText.text.ToString());
+         int ammoCount = int.Parse(ammoText.guiText.text);
          string sAmmoCount;
          // Stops at zero: 1 becomes 0, and 0 stays 0.
          if (ammoCount > 0)
@@ -63,7 +63,7 @@ public class Shoot : MonoBehaviour {
      string Gun2DecrementBullet()
     {
         GameObject ammoText = GameObject.Find("Gun2Ammo");
-         int ammoCount = int.Parse(ammoText.guiText.text.ToString());
+         int ammoCount = int.Parse(ammoText.guiText.text);
          string sAmmoCount;
          if (ammoCount > 0)
          {

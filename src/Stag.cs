@@ -76,7 +76,7 @@ public class Stag : MonoBehaviour {
         Animation animation = character.GetComponent<Animation>();
         foreach (AnimationState state in animation)
         {
-            animationList.Add(state.name).ToString();
+            animationList.Add(state.name);
         }
     }
 
@@ -94,8 +94,7 @@ public class Stag : MonoBehaviour {
     public int GetKilledStag()
     {
         // Counts every child of the level, including dead animals until they are destroyed.
-        int killedStag = transform.parent.transform.childCount;
-        return killedStag;
+        return transform.parent.childCount;
     }
     void OnCollisionEnter(Collision coll)
     {

@@ -21,7 +21,7 @@ public class StagDirectionDetector : MonoBehaviour
 		}
 		// Assumes every animal sits directly under its level object; a collider without a parent
 		// throws here.
-		string levelname = coll.collider.gameObject.transform.parent.transform.gameObject.name;
+		string levelname = coll.collider.gameObject.transform.parent.gameObject.name;
 		// On Level8, Level9 and Level10 the listed animal tags end the game, and the return skips
 		// the respawn.
 		if (levelname == "Level8" && coll.collider.gameObject.tag == "agent") {
