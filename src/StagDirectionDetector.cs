@@ -59,15 +59,15 @@ public class StagDirectionDetector : MonoBehaviour
 		public static void CreateNewAnimal (GameObject destroyedOject, GameObject agent, GameObject[] instanceParent, Transform instancePos)
 		{
 	
-			// If no entry in instanceParent is active, flag stays 0 and the new animal goes under
-			// the first parent.
-			int flag = 0;  // Level  identification
+			// If no entry in instanceParent is active, levelIndex stays 0 and the new animal goes
+			// under the first parent.
+			int levelIndex = 0;
 		
 			for (int i = 0; i < instanceParent.Length; i++) {
 			
 				if (instanceParent [i].activeInHierarchy) {
 				
-					flag = i;
+					levelIndex = i;
 					break;
 				}
 			}
@@ -76,37 +76,37 @@ public class StagDirectionDetector : MonoBehaviour
 			if (destroyedOject.tag == "agent" || destroyedOject.tag == "rabbitagent") {
 				Destroy (destroyedOject);
 				GameObject newagent = Instantiate (agent, instancePos.position, instancePos.rotation)as GameObject;
-				newagent.transform.parent = instanceParent [flag].transform;
+				newagent.transform.parent = instanceParent [levelIndex].transform;
 				int distinctNumber = 0;
-				// Flag 0 keeps the prefab's speed. For example, flag 2 with 3 gives 140 and flag 3
-				// with 4 gives 480.
-				if (flag == 1) {
+				// Level index 0 keeps the prefab's speed. For example, index 2 with 3 gives 140 and
+				// index 3 with 4 gives 480.
+				if (levelIndex == 1) {
 					distinctNumber = UnityEngine.Random.Range (0, 2);
-				} else if (flag == 2) {
+				} else if (levelIndex == 2) {
 					distinctNumber = UnityEngine.Random.Range (0, 5);
 					newagent.GetComponent<NavMeshAgent> ().speed = 80 + 20 * distinctNumber;
 					newagent.GetComponent<NavMeshAgent> ().acceleration = 80 + 20 * distinctNumber;
 			
-				} else if (flag == 3) {
+				} else if (levelIndex == 3) {
 					distinctNumber = UnityEngine.Random.Range (0, 5);
 					newagent.GetComponent<NavMeshAgent> ().speed = 80 + 100 * distinctNumber;
 					newagent.GetComponent<NavMeshAgent> ().acceleration = 80 + 100 * distinctNumber;
-				} else if (flag == 4) {
+				} else if (levelIndex == 4) {
 					distinctNumber = UnityEngine.Random.Range (0, 5);
 					newagent.GetComponent<NavMeshAgent> ().speed = 200;
 					newagent.GetComponent<NavMeshAgent> ().acceleration = 200;
 				}
-				else if (flag == 5) {
+				else if (levelIndex == 5) {
 					distinctNumber = UnityEngine.Random.Range (0, 6);
 					newagent.GetComponent<NavMeshAgent> ().speed = 150 + 10 * distinctNumber;
 					newagent.GetComponent<NavMeshAgent> ().acceleration = 150 + 10 * distinctNumber;
 				}
-				else if (flag == 6) {
+				else if (levelIndex == 6) {
 					distinctNumber = UnityEngine.Random.Range (0, 6);
 					newagent.GetComponent<NavMeshAgent> ().speed = 150 + 10 * distinctNumber;
 					newagent.GetComponent<NavMeshAgent> ().acceleration = 150 + 10 * distinctNumber;
 				}
-				else if (flag == 7||flag==8||flag==9||flag==10) {
+				else if (levelIndex == 7||levelIndex==8||levelIndex==9||levelIndex==10) {
 					// Speed is fixed at 220 here, so distinctNumber only changes the name.
 					distinctNumber = UnityEngine.Random.Range (0, 7);
 					newagent.GetComponent<NavMeshAgent> ().speed = 220;
@@ -115,7 +115,7 @@ public class StagDirectionDetector : MonoBehaviour
 			
 			
 				// The new animal keeps the kind of the one destroyed. Its name ends with
-				// distinctNumber, which is always 0 when flag is 0.
+				// distinctNumber, which is always 0 when levelIndex is 0.
 				if (destroyedOject.tag == "rabbitagent") {
 				
 					newagent.name = "RabbitAgent" + distinctNumber;
